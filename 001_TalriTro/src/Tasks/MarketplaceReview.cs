@@ -1,0 +1,15 @@
+namespace TalriTro.Tasks
+{
+	/// <summary>
+	/// Opens the marketplace review page.
+	/// </summary>
+	public static class MarketplaceReview
+	{
+		/// <summary>
+		/// Opens the marketplace review page.
+		/// </summary>
+		public static void Show()
+		{
+		}
+	}
+}

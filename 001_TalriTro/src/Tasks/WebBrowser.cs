@@ -1,0 +1,15 @@
+namespace TalriTro.Tasks
+{
+	/// <summary>
+	/// Launches the web browser.
+	/// </summary>
+	public static class WebBrowser
+	{
+		/// <summary>
+		/// Launches the web browser for the specified Uri.
+		/// </summary>
+		public static void Show(string uri)
+		{
+		}
+	}
+}
