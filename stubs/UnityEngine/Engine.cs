@@ -62,9 +62,9 @@ namespace UnityEngine
 		internal static void Load(string level)
 		{
 			pendingLevel = null;
-			foreach (GameObject go in Live())
+			foreach (GameObject go in scene.ToList())
 			{
-				if (!Root(go).kept)
+				if (!go.destroyed && !Root(go).kept)
 					Remove(go);
 			}
 			if (!levels.Contains(level))
