@@ -4,6 +4,9 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using Microsoft.Phone.Store;
+using TalriTro.IAP;
+using TalriTro.Input;
 using UnityEngine;
 
 public static class Program
@@ -19,6 +22,28 @@ public static class Program
 
 public static class Runner
 {
+	static bool keyboardOpen;
+
+	/// <summary>
+	/// As the phone app that hosts the game, the player opens TalriTro's two windows: the keyboard
+	/// prints what it asks and waits for `type`; a purchase asks the phone's store and hands its
+	/// answer back.
+	/// </summary>
+	static Runner()
+	{
+		Keyboard.RequestWindow += (sender, e) =>
+		{
+			keyboardOpen = true;
+			Engine.Print("keyboard: " + e.Title + " | " + e.Description + " | " + e.DefaultText + (e.HideInput ? " | password" : string.Empty));
+		};
+		IAPManager.RequestWindow += (sender, e) =>
+		{
+			string message;
+			bool paid = PhoneStore.RequestPurchase(e.Item.ProductID, out message);
+			IAPManager.CompletePurchase(paid, e.Item, message);
+		};
+	}
+
 	/// <summary>
 	/// Loads the scene in a fresh engine, runs it until it settles and prints the screen.
 	/// </summary>
@@ -45,6 +70,15 @@ public static class Runner
 				GUI.typed[int.Parse(field[0])] = field.Length > 1 ? field[1] : string.Empty;
 				break;
 			case "toggle": GUI.toggle = argument; break;
+			case "type":
+				if (!keyboardOpen)
+				{
+					Engine.Print("error: no keyboard is open");
+					return;
+				}
+				keyboardOpen = false;
+				Keyboard.CloseKeyboard(argument);
+				break;
 			case "key":
 				Input.keysDown.Add((KeyCode)Enum.Parse(typeof(KeyCode), argument));
 				Frames(1);

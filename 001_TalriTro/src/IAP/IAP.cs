@@ -64,7 +64,7 @@ namespace TalriTro.IAP
 		/// <summary>
 		/// Implementation delegate for requesting that the In-App Purchasing Window is shown.
 		/// </summary>
-		static EventHandler<RequestPurchaseWindowEventArgs> RequestWindow;
+		public static event EventHandler<RequestPurchaseWindowEventArgs> RequestWindow;
 		
 		/// <summary>
 		/// Purchasable items set upon TalriTro.IAP.IAPManager.Initialize().
@@ -145,6 +145,15 @@ namespace TalriTro.IAP
 				RequestWindow(null, new RequestPurchaseWindowEventArgs(item));
 		}
 
+		/// <summary>
+		/// The host's answer to a purchase request: raises ItemPurchased with it.
+		/// </summary>
+		public static void CompletePurchase(bool successful, PurchasableItem item, string errorMessage)
+		{
+			if (ItemPurchased != null)
+				ItemPurchased(null, new PurchaseResultEventArgs(successful, item, errorMessage));
+		}
+
 		static bool initialized = false;
 	}
 
@@ -177,6 +186,13 @@ namespace TalriTro.IAP
 			get { return errorMessage; }
 		}
 
+		internal PurchaseResultEventArgs(bool successful, PurchasableItem item, string errorMessage)
+		{
+			this.successful = successful;
+			this.item = item;
+			this.errorMessage = errorMessage;
+		}
+
 		private bool successful;
 		private PurchasableItem item;
 		private string errorMessage;
@@ -185,14 +201,14 @@ namespace TalriTro.IAP
 	/// <summary>
 	/// Contains data sent from IAPManager.PurchaseItem() call.
 	/// </summary>
-	internal class RequestPurchaseWindowEventArgs : EventArgs
+	public class RequestPurchaseWindowEventArgs : EventArgs
 	{
 		public RequestPurchaseWindowEventArgs(PurchasableItem item)
 		{
 			Item = item;
 		}
 
-		PurchasableItem Item { set { item = value; } }
+		public PurchasableItem Item { get { return item; } private set { item = value; } }
 
 		PurchasableItem item;
 	}

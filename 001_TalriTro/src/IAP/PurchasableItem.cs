@@ -5,6 +5,14 @@ namespace TalriTro.IAP
 	/// </summary>
 	public class PurchasableItem
 	{
+		public PurchasableItem(string productID, string formattedPrice, PurchasableType purchasableType, bool isActive)
+		{
+			this.productID = productID;
+			this.formattedPrice = formattedPrice;
+			this.purchasableType = purchasableType;
+			this.isActive = isActive;
+		}
+
 		/// <summary>
 		/// Returns the formatted price of this Purchasable Item.
 		/// </summary>

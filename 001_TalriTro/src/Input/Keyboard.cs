@@ -8,7 +8,7 @@ namespace TalriTro.Input
 	/// </summary>
 	public static class Keyboard
 	{
-		static EventHandler<RequestKeyboardWindowEventArgs> RequestWindow;
+		public static event EventHandler<RequestKeyboardWindowEventArgs> RequestWindow;
 		
 		static bool keyboardOpen;
 
@@ -35,12 +35,22 @@ namespace TalriTro.Input
 					RequestWindow(null, new RequestKeyboardWindowEventArgs(title, description, defaultText, hideInput));
 			}
 		}
+
+		/// <summary>
+		/// The host's answer: ends the open window and raises KeyboardClosed with the typed text.
+		/// </summary>
+		public static void CloseKeyboard(string text)
+		{
+			keyboardOpen = false;
+			if (KeyboardClosed != null)
+				KeyboardClosed(null, new KeyboardResultEventArgs(text));
+		}
 	}
 
 	/// <summary>
 	/// Contains data for a request to show the keyboard window.
 	/// </summary>
-	internal class RequestKeyboardWindowEventArgs : EventArgs
+	public class RequestKeyboardWindowEventArgs : EventArgs
 	{
 		public RequestKeyboardWindowEventArgs(string title, string description, string defaultText, bool hideInput)
 		{
@@ -50,10 +60,10 @@ namespace TalriTro.Input
 			HideInput = hideInput;
 		}
 
-		string Title { set { title = value; } }
-		string Description { set { description = value; } }
-		string DefaultText { set { defaultText = value; } }
-		bool HideInput { set { hideInput = value; } }
+		public string Title { get { return title; } private set { title = value; } }
+		public string Description { get { return description; } private set { description = value; } }
+		public string DefaultText { get { return defaultText; } private set { defaultText = value; } }
+		public bool HideInput { get { return hideInput; } private set { hideInput = value; } }
 
 		string title;
 		string description;
@@ -72,6 +82,11 @@ namespace TalriTro.Input
 		public string Text
 		{
 			get { return text; }
+		}
+
+		internal KeyboardResultEventArgs(string text)
+		{
+			this.text = text;
 		}
 
 		private string text;

@@ -11,6 +11,7 @@ namespace TalriTro.Tasks
 		/// <param name="to">Represents to whom this email will be sent.</param>
 		public static void Show(string to, string cc, string subject, string body)
 		{
+			new Microsoft.Phone.Tasks.EmailComposeTask { To = to, Cc = cc, Subject = subject, Body = body }.Show();
 		}
 	}
 }

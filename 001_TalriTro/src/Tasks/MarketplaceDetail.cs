@@ -11,6 +11,7 @@ namespace TalriTro.Tasks
 		/// <param name="contentIdentifier">Unique marketplace content ID.</param>
 		public static void Show(string contentIdentifier)
 		{
+			new Microsoft.Phone.Tasks.MarketplaceDetailTask { ContentIdentifier = contentIdentifier }.Show();
 		}
 	}
 }

@@ -10,6 +10,7 @@ namespace TalriTro.Tasks
 		/// </summary>
 		public static void Show()
 		{
+			new Microsoft.Phone.Tasks.MarketplaceHubTask().Show();
 		}
 	}
 }

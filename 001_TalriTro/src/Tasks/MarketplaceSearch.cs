@@ -11,6 +11,7 @@ namespace TalriTro.Tasks
 		/// <param name="searchTerms">Terms to search for.</param>
 		public static void Show(string searchTerms)
 		{
+			new Microsoft.Phone.Tasks.MarketplaceSearchTask { SearchTerms = searchTerms }.Show();
 		}
 	}
 }

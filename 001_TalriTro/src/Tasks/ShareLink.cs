@@ -10,6 +10,7 @@ namespace TalriTro.Tasks
 		/// </summary>
 		public static void Show(string uri, string title, string message)
 		{
+			new Microsoft.Phone.Tasks.ShareLinkTask { LinkUri = new System.Uri(uri, System.UriKind.RelativeOrAbsolute), Title = title, Message = message }.Show();
 		}
 	}
 }

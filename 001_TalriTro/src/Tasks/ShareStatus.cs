@@ -11,6 +11,7 @@ namespace TalriTro.Tasks
 		/// <param name="status">Status to share.</param>
 		public static void Show(string status)
 		{
+			new Microsoft.Phone.Tasks.ShareStatusTask { Status = status }.Show();
 		}
 	}
 }

@@ -10,6 +10,7 @@ namespace TalriTro.Tasks
 		/// </summary>
 		public static void Show(string uri)
 		{
+			new Microsoft.Phone.Tasks.WebBrowserTask { Uri = new System.Uri(uri, System.UriKind.RelativeOrAbsolute) }.Show();
 		}
 	}
 }
