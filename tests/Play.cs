@@ -53,6 +53,14 @@ class Play
 		return line == null ? null : line.Substring(name.Length + 2).TrimEnd('\r');
 	}
 
+	/// <summary>
+	/// The components of that type on the scene's active objects.
+	/// </summary>
+	public static T[] All<T>() where T : Component
+	{
+		return Engine.Live().Where(go => go.activeInHierarchy).SelectMany(go => go.components.OfType<T>()).ToArray();
+	}
+
 	public static EN English
 	{
 		get { return GameObject.FindGameObjectWithTag("DataManager").GetComponent<EN>(); }
