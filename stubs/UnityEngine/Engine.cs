@@ -25,11 +25,9 @@ namespace UnityEngine
 		internal static bool quit;
 		internal static float time;
 		internal static int frameCount;
-		internal static Action<string> print = Console.WriteLine;
-
 		internal static void Print(string line)
 		{
-			print(line);
+			Console.WriteLine(line);
 		}
 
 		internal static IEnumerable<GameObject> Live()
@@ -369,7 +367,6 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
 		public Vector2 deltaPosition;
 		public TouchPhase phase;

@@ -161,10 +161,6 @@ namespace UnityEngine
 			Engine.scene.Add(this);
 		}
 
-		public GameObject() : this("New Game Object")
-		{
-		}
-
 		public Transform transform
 		{
 			get { return ownTransform; }
