@@ -52,6 +52,7 @@ public class MathGameTests
 		Assert.Contains(Example(play), new[] { "?+2=3", "1+?=3", "?+1=3", "2+?=3", "?+3=3", "0+?=3", "?+0=3", "3+?=3" });
 		Assert.Equal(Enumerable.Range(0, 11).Select(i => "labelNumber: " + i), play.Last.Split('\n').Where(l => l.StartsWith("labelNumber")));
 		string first = Example(play);
+		Assert.Null(play.Shown("labelButtonNextExample"));
 		play.Do("press ButtonNextExample");
 		Assert.Equal(first, Example(play));
 		play.Do("drag " + Answer(play) + " 0,-2", "press ButtonExampleOK");
@@ -69,6 +70,7 @@ public class MathGameTests
 				play.Do("press ButtonNextExample");
 				Assert.Null(play.Shown("labelMessage"));
 				Assert.NotEqual(first, Example(play));
+				Assert.All(Play.All<tk2dButton>().Where(t => t.name == "ButtonNumber(Clone)"), t => Assert.Equal(-6f, t.transform.position.y));
 			}
 		}
 		Assert.Equal(en.labelButtonEnd, play.Shown("labelButtonNextExample"));
