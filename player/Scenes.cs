@@ -91,9 +91,7 @@ public static class Scenes
 		}
 		GameObject go = Make(script, Vector3.zero);
 		go.AddComponent<BoxCollider>();
-		tk2dTextMesh text = go.AddComponent<tk2dTextMesh>();
-		text.text = script;
-		text.Commit();
+		Shows(go.AddComponent<tk2dTextMesh>(), script);
 		go.AddComponent(script);
 	}
 
@@ -251,6 +249,16 @@ public static class Scenes
 		return Make(name, position, parent).AddComponent<tk2dTextMesh>();
 	}
 
+	/// <summary>
+	/// The text a scene file gives a text mesh, built as the scene loads.
+	/// </summary>
+	static tk2dTextMesh Shows(tk2dTextMesh label, string text)
+	{
+		label.text = text;
+		label.Commit();
+		return label;
+	}
+
 	static tk2dSprite Sprite(string name, Vector3 position)
 	{
 		return Make(name, position).AddComponent<tk2dSprite>();
@@ -278,9 +286,7 @@ public static class Scenes
 	static GameObject Tile(string name, Vector3 position, string text)
 	{
 		GameObject go = Make(name, position);
-		tk2dTextMesh label = Label(name + "Label", Vector3.zero, go);
-		label.text = text;
-		label.Commit();
+		tk2dTextMesh label = Shows(Label(name + "Label", Vector3.zero, go), text);
 		label.tag = "ExampleButton";
 		label.gameObject.layer = 8;
 		label.gameObject.AddComponent<BoxCollider>().size = new Vector3(2f, 2f, 1f);
@@ -304,9 +310,7 @@ public static class Scenes
 	{
 		GameObject panel = Make("PanelBuy", new Vector3(0f, 0f, -5f));
 		panel.tag = "PanelBuy";
-		tk2dTextMesh text = panel.AddComponent<tk2dTextMesh>();
-		text.text = "Buy the full version";
-		text.Commit();
+		Shows(panel.AddComponent<tk2dTextMesh>(), "Buy the full version");
 	}
 
 	/// <summary>

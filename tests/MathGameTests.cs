@@ -14,11 +14,19 @@ public class MathGameTests
 	}
 
 	/// <summary>
+	/// The hidden slot, A, B or C: the one showing "?", or cleared by a tile over it.
+	/// </summary>
+	static string Hidden(Play play)
+	{
+		return new[] { "A", "B", "C" }.First(x => play.Shown("label" + x) == null || play.Shown("label" + x) == "?");
+	}
+
+	/// <summary>
 	/// The hidden number of the example on the screen.
 	/// </summary>
 	static int Answer(Play play)
 	{
-		string hidden = new[] { "A", "B", "C" }.First(x => play.Shown("label" + x) == null || play.Shown("label" + x) == "?");
+		string hidden = Hidden(play);
 		string a = hidden == "A" ? "?" : play.Shown("labelA"), b = hidden == "B" ? "?" : play.Shown("labelB"), c = hidden == "C" ? "?" : play.Shown("labelC");
 		Func<string, int> n = int.Parse;
 		switch (play.Shown("labelOperation"))
@@ -36,12 +44,11 @@ public class MathGameTests
 	}
 
 	/// <summary>
-	/// Drags the right tile onto the hidden slot: the one showing "?", or cleared by a tile over it.
+	/// Drags the right tile onto the hidden slot.
 	/// </summary>
 	static void Solve(Play play)
 	{
-		string slot = new[] { "A", "B", "C" }.First(x => play.Shown("label" + x) == null || play.Shown("label" + x) == "?");
-		play.Do("drag " + Answer(play) + " obj" + slot, "press ButtonExampleOK");
+		play.Do("drag " + Answer(play) + " obj" + Hidden(play), "press ButtonExampleOK");
 	}
 
 	[Fact]
