@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using Microsoft.Phone.Store;
 using TalriTro.IAP;
 using TalriTro.Input;
@@ -13,7 +14,7 @@ public static class Program
 {
 	public static void Main(string[] args)
 	{
-		Runner.Start(args.Length > 0 ? args[0] : "StartScene");
+		Runner.Start(args.Length > 0 ? args[0] : "StartScene", args.Skip(1).ToArray());
 		string line;
 		while (!Engine.quit && (line = Console.ReadLine()) != null)
 			Runner.Command(line);
@@ -45,11 +46,23 @@ public static class Runner
 	}
 
 	/// <summary>
-	/// Loads the scene in a fresh engine, runs it until it settles and prints the screen.
+	/// Loads the scene in a fresh engine, runs it until it settles and prints the screen. Each
+	/// "Field=value" setting is given to the DataManager prefab's field of that name, as its
+	/// Inspector would.
 	/// </summary>
-	public static void Start(string scene)
+	public static void Start(string scene, params string[] settings)
 	{
 		Engine.Reset();
+		Scenes.DataManagerValues.Clear();
+		foreach (string setting in settings)
+		{
+			string[] pair = setting.Split(new[] { '=' }, 2);
+			FieldInfo field = typeof(DataManager).GetField(pair[0]);
+			if (field != null && pair.Length == 2)
+				Scenes.DataManagerValues[field] = Convert.ChangeType(pair[1], field.FieldType, CultureInfo.InvariantCulture);
+			else
+				Engine.Print("error: DataManager has no field " + pair[0]);
+		}
 		Engine.levels = new List<string>(Scenes.Levels);
 		Engine.buildLevel = Scenes.Build;
 		Engine.Load(scene);

@@ -1,6 +1,7 @@
 // The player's scene list: each builder makes only the objects that its scene's scripts look up (by
 // field, name or tag) and sets what the scene file's Inspector values would. No game logic lives here.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -14,6 +15,11 @@ public static class Scenes
 	public static readonly string[] Levels = new[] { "StartScene", "MainMenu", "SampleScene", "MathSelectDifficulty",
 		"MathSelectNumber", "MathGame", "MathStatistic", "MathThreeSelectNumber", "MathThreeGame", "SelectLevel" }
 		.Concat(Enumerable.Range(1, 20).Select(i => "Level" + i)).ToArray();
+
+	/// <summary>
+	/// The DataManager prefab's Inspector values that the player was started with.
+	/// </summary>
+	public static readonly Dictionary<FieldInfo, object> DataManagerValues = new Dictionary<FieldInfo, object>();
 
 	public static void Build(string level)
 	{
@@ -320,7 +326,9 @@ public static class Scenes
 	{
 		GameObject go = Prefab("DataManager");
 		go.tag = "DataManager";
-		go.AddComponent<DataManager>();
+		DataManager values = go.AddComponent<DataManager>();
+		foreach (KeyValuePair<FieldInfo, object> value in DataManagerValues)
+			value.Key.SetValue(values, value.Value);
 		Texts(go.AddComponent<EN>(), "EN.txt");
 		Texts(go.AddComponent<RU>(), "RU.txt");
 		return go;

@@ -45,6 +45,17 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void LanguageOneShowsTheRussianTextsOnEveryScreenAfter()
+	{
+		Play play = new Play("MathSelectDifficulty", "LanguageIndex=1", "Language=1");
+		Assert.StartsWith("error: DataManager has no field Language\n", play.Screen);
+		RU ru = GameObject.FindGameObjectWithTag("DataManager").GetComponent<RU>();
+		Assert.Equal(ru.labelButtonTrainingDiff1.Replace("\n", "\\n"), play.Shown("labelButtonTrainingDiff1"));
+		play.Do("press ButtonAdd");
+		Assert.Equal((ru.labelTrainingButtonRandom, ru.labelButtonBack), (play.Shown("labelTrainingButtonRandom"), play.Shown("labelButtonBack")));
+	}
+
+	[Fact]
 	public void NumberMenuKeepsItsOrderChoiceAndOpensItsScreens()
 	{
 		Play play = new Play("MathSelectDifficulty");

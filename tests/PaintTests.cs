@@ -110,10 +110,7 @@ public class PaintTests
 	[InlineData(7)]
 	public void EachDifficultysTableGivesEveryRegionAnExampleOfItsColoursAnswer(int difficulty)
 	{
-		Play play = new Play("Level1");
-		Data().DifficultyCoeff = difficulty;
-		Application.LoadLevel("Level1");
-		play.Do("wait 0.02");
+		Play play = new Play("Level1", "DifficultyCoeff=" + difficulty);
 		Paint paint = Level();
 		int[] colours = Colours(play);
 		Assert.Equal(7, colours.Distinct().Count());

@@ -10,9 +10,9 @@ class Play
 {
 	public string Screen;
 
-	public Play(string scene)
+	public Play(string scene, params string[] settings)
 	{
-		Screen = Capture(() => Runner.Start(scene));
+		Screen = Capture(() => Runner.Start(scene, settings));
 	}
 
 	public string Do(params string[] commands)
