@@ -178,7 +178,7 @@ public class LevelStripTests
 		Application.LoadLevel("SelectLevel");
 		play.Do("wait 0.02");
 		Assert.Equal(-20f, X());
-		play.Do("drag 0,0 -0.2,0");
+		play.Do("drag 0,0 -2,0");
 		float released = X();
 		Assert.True(released < -20f);
 		play.Do("wait 0.5");
@@ -187,11 +187,13 @@ public class LevelStripTests
 		play.Do("wait 1");
 		float stopped = X();
 		Assert.True(stopped <= coasting);
+		// A 2-unit drag moves it about 2.9 units while held and 14 more coasting.
+		Assert.InRange(stopped, -38f, -35f);
 		play.Do("wait 1");
 		Assert.Equal(stopped, X());
 		play.Do("drag 0,0 -5,0", "wait 2");
 		Assert.InRange(X(), -56f, 0f);
-		play.Do("drag 0,0 5,0", "wait 2");
+		play.Do("drag 0,0 10,0", "wait 2");
 		Assert.InRange(X(), -56f, 0f);
 	}
 

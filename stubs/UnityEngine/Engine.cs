@@ -430,11 +430,12 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// "Mouse X" and "Mouse Y": the pointer's move this frame, in pixels.
+		/// "Mouse X" and "Mouse Y": the pointer's move this frame, in pixels, times 0.1, the sensitivity
+		/// that Unity's default input settings give both axes.
 		/// </summary>
 		public static float GetAxis(string axisName)
 		{
-			return axisName == "Mouse X" ? pointerMove.x : axisName == "Mouse Y" ? pointerMove.y : 0f;
+			return (axisName == "Mouse X" ? pointerMove.x : axisName == "Mouse Y" ? pointerMove.y : 0f) * 0.1f;
 		}
 
 		public static Touch[] touches
