@@ -143,6 +143,12 @@ public class PaintTests
 		Assert.Equal((1, 0, 1), (paint.countGood, paint.countBad, paint.arrPict[0].StatusFilled));
 		play.Do("press ButtonRubber");
 		Assert.Empty(GameObject.FindGameObjectsWithTag("BrushTexture"));
+
+		// A region with no opaque sample point is not filled by a stroke on another region.
+		paint.arrPict[1].imageSprite.GetCurrentSpriteDef().material.mainTexture = new Texture2D(8, 8, new Color(1f, 1f, 1f, 0f));
+		Pick(play, paint.arrPict[2].answer);
+		play.Do("scribble Element3");
+		Assert.Equal((2, 0, 0, 1), (paint.countGood, paint.countBad, paint.arrPict[1].StatusFilled, paint.arrPict[2].StatusFilled));
 	}
 
 	[Fact]

@@ -885,9 +885,9 @@ public class Paint : MonoBehaviour
 		}
 		
 		// At least 70% of the opaque sample points must lie under a stamp. For example, with 40
-		// samples, 28 or more counts as filled. Whether the colour matches only decides good
-		// versus bad.
-		if (pix_yes >= ((float)pix_yes + (float)pix_no)*PERCENT_FILLED)
+		// samples, 28 or more counts as filled; with no opaque sample point it is not filled.
+		// Whether the colour matches only decides good versus bad.
+		if (pix_count > 0 && pix_yes >= ((float)pix_yes + (float)pix_no)*PERCENT_FILLED)
 		{
 			countFilledGood = countFilledGood+ 1;
 			if (selectedColorIndex == picItemColIndex)
