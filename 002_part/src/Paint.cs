@@ -202,6 +202,7 @@ public class Paint : MonoBehaviour
 		labelLabelAll.Commit();
 		labelLabelGood.Commit();
 		labelLabelError.Commit();
+		labelButtonExit.Commit();
 
 		objEffectStars = Instantiate(EffectStars, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
 		setSizeEffect(objEffectStars, 15f);
