@@ -5159,6 +5159,9 @@ public class MathGame : MonoBehaviour {
                     }
 
                     moveObject = null;
+                } else if (moveObject.GetComponent<tk2dButton>().messageName == MessageNameButtonExample) {
+                    // The tile recorded as the answer was dragged back out of the slot.
+                    MessageNameButtonExample = null;
                 }
             }
 
