@@ -23,6 +23,16 @@ public class IAPSampleBehaviour : MonoBehaviour
     }
 
     /*
+     * On destroy method.
+     */
+    void OnDestroy()
+    {
+        // Remove event handlers, so a later visit of the sample does not add a second pair.
+        IAPManager.IAPInitialized -= new EventHandler<IAPInitializedEventArgs>( OnIAPInitialized );
+        IAPManager.ItemPurchased -= new EventHandler<PurchaseResultEventArgs>( OnItemPurchased );
+    }
+
+    /*
      * On update method.
      */
     void Update()

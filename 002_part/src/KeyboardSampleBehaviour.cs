@@ -32,6 +32,15 @@ public class KeyboardSampleBehaviour : MonoBehaviour
     }
 
     /*
+     * On destroy method.
+     */
+    void OnDestroy()
+    {
+        // Detach event handler from keyboard close event.
+        Keyboard.KeyboardClosed -= new EventHandler<KeyboardResultEventArgs>( Keyboard_KeyboardClosed );
+    }
+
+    /*
      * On GUI method.
      */
     void OnGUI()

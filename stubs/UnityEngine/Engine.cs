@@ -82,7 +82,11 @@ namespace UnityEngine
 				Remove(child.gameObject);
 			go.destroyed = true;
 			foreach (Component c in go.components)
+			{
+				if (!go.prefab)
+					Invoke(c, "OnDestroy");
 				c.destroyed = true;
+			}
 			if (go.transform.parent != null)
 				go.transform.parent.children.Remove(go.transform);
 			scene.Remove(go);
