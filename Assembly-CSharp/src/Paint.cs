@@ -816,7 +816,7 @@ public class Paint : MonoBehaviour
 		
 		int picItemColIndex = picItem.colorIndex;
 
-		Vector3 extends = picItem.imageSprite.GetBounds().size;
+		Vector3 size = picItem.imageSprite.GetBounds().size;
 		
 		Vector3 center = picItem.imageSprite.GetBounds().center;
 		
@@ -827,22 +827,17 @@ public class Paint : MonoBehaviour
 		
 		int BrushTexturesSize = BrushTextures.Length;
 
-		// The loop walks a grid 0.4 units apart across the sprite's bounds. The variable names
-		// left/right are swapped: "right" holds the bottom y and "left2" holds the top y.
-		float left = center.x - extends.x/2;
-		float right = center.y - extends.y/2;
+		// The loop walks a grid 0.4 units apart across the sprite's bounds.
+		float left = center.x - size.x/2;
+		float bottom = center.y - size.y/2;
 		
-		float right2 = center.x + extends.x/2;
-		float left2 = center.y + extends.y/2;		
+		float right = center.x + size.x/2;
+		float top = center.y + size.y/2;		
 		
-		//proverka
-		float stepXYBigSmall = 0.4f;
-
-
-		float step = stepXYBigSmall;
-		for (float x = left; x < right2; x+= step)
+		float step = 0.4f;
+		for (float x = left; x < right; x+= step)
 		{
-			for (float y = right; y < left2; y+= step)
+			for (float y = bottom; y < top; y+= step)
 			{
 				    //проверим альфу в этой точке
 					bool bit = CheckAlpha(picItem.imageSprite, new Vector2(x, y + offsetY));
