@@ -172,27 +172,27 @@ public class Paint : MonoBehaviour
 		
 		if (dataManager.LanguageIndex == 0)
 		{
-			EN MyLEN  = dataManager.GetComponent<EN>();
+			EN en = dataManager.GetComponent<EN>();
 			
-			labelButtonBack.text = MyLEN.labelButtonBack;
-			labelButtonNext.text = MyLEN.labelButtonNext;
-			labelButtonContinue.text = MyLEN.labelButtonContinue;
-			labelLabelAll.text = MyLEN.labelLabelAll;
-			labelLabelGood.text = MyLEN.labelLabelGood;
-			labelLabelError.text = MyLEN.labelLabelError;
-			labelButtonExit.text = MyLEN.labelButtonOK;
+			labelButtonBack.text = en.labelButtonBack;
+			labelButtonNext.text = en.labelButtonNext;
+			labelButtonContinue.text = en.labelButtonContinue;
+			labelLabelAll.text = en.labelLabelAll;
+			labelLabelGood.text = en.labelLabelGood;
+			labelLabelError.text = en.labelLabelError;
+			labelButtonExit.text = en.labelButtonOK;
 		}
 
 		if (dataManager.LanguageIndex == 1)
 		{
-			RU myru  = dataManager.GetComponent<RU>();
-			labelButtonBack.text = myru.labelButtonBack;
-			labelButtonNext.text = myru.labelButtonNext;
-			labelButtonContinue.text = myru.labelButtonContinue;
-			labelLabelAll.text = myru.labelLabelAll;
-			labelLabelGood.text = myru.labelLabelGood;
-			labelLabelError.text = myru.labelLabelError;
-			labelButtonExit.text = myru.labelButtonOK;
+			RU ru = dataManager.GetComponent<RU>();
+			labelButtonBack.text = ru.labelButtonBack;
+			labelButtonNext.text = ru.labelButtonNext;
+			labelButtonContinue.text = ru.labelButtonContinue;
+			labelLabelAll.text = ru.labelLabelAll;
+			labelLabelGood.text = ru.labelLabelGood;
+			labelLabelError.text = ru.labelLabelError;
+			labelButtonExit.text = ru.labelButtonOK;
 		}
 		
 		
@@ -216,10 +216,9 @@ public class Paint : MonoBehaviour
 		viewCamera = Camera.main;	
 
 		//Привязка кнопки резинки
-		GameObject Engine = GameObject.FindGameObjectWithTag("Engine");
-        GameObject goS6 = GameObject.Find("ButtonRubber");
-        tk2dButton btn6 = goS6.GetComponent<tk2dButton>();
-        btn6.targetObject = Engine;
+        GameObject rubber = GameObject.Find("ButtonRubber");
+        tk2dButton btnRubber = rubber.GetComponent<tk2dButton>();
+        btnRubber.targetObject = gameEngine;
 		
 		
 		GameObject[] goEByTag = GameObject.FindGameObjectsWithTag("ButtonsCollider");
@@ -263,7 +262,7 @@ public class Paint : MonoBehaviour
 		}
 		countFilledGood = 0;
 		countFilledBad = 0;
-		maxColorNumber = 7;
+		maxColorNumber = MAX_COLOR_NUMBER;
 		selectedColorIndex = 0;
 		listColorPicture[0].colorIndex = 1;
 		listColorPicture[1].colorIndex = 2;
@@ -298,7 +297,7 @@ public class Paint : MonoBehaviour
 			GameObject element = GameObject.Find("Element" +(i + 1));
 			arrPict[i].imageSprite = element.GetComponent<tk2dSprite>();
 			
-			element.gameObject.AddComponent<MeshCollider>();
+			element.AddComponent<MeshCollider>();
 
 			//цвета по умолчанию
 			ElementData elementData = element.GetComponent<ElementData>();
@@ -494,7 +493,7 @@ public class Paint : MonoBehaviour
 		setColorBrush();
 
 		// A random colour is preselected, so the brush never starts in the "rubber" state.
-		int rnd = UnityEngine.Random.Range(0, 7);
+		int rnd = UnityEngine.Random.Range(0, MAX_COLOR_NUMBER);
 		
 		switch(rnd){
 			case 0:
@@ -630,16 +629,16 @@ public class Paint : MonoBehaviour
 		if (Deystv == 3)
 		{
 			//умножение
-			Value1 = UnityEngine.Random.Range(valueMin, Math.Min(valueMax, (int)(answerMax/2)));
-			Value2 = UnityEngine.Random.Range(valueMin, Math.Min(valueMax, (int)(answerMax/Value1)));
+			Value1 = UnityEngine.Random.Range(valueMin, Math.Min(valueMax, answerMax/2));
+			Value2 = UnityEngine.Random.Range(valueMin, Math.Min(valueMax, answerMax/Value1));
 			Answer = Value1 * Value2;
 		}
 		
 		if (Deystv == 4)
 		{
 			//деление
-			Answer = UnityEngine.Random.Range(valueMin + 1, (int)(valueMax/2));
-			Value2 = UnityEngine.Random.Range(valueMin, (int)(valueMax/Answer) + 1);
+			Answer = UnityEngine.Random.Range(valueMin + 1, valueMax/2);
+			Value2 = UnityEngine.Random.Range(valueMin, valueMax/Answer + 1);
 			Value1 = Answer * Value2;
 		}
 		
@@ -883,7 +882,7 @@ public class Paint : MonoBehaviour
 		// At least 70% of the opaque sample points must lie under a stamp. For example, with 40
 		// samples, 28 or more counts as filled; with no opaque sample point it is not filled.
 		// Whether the colour matches only decides good versus bad.
-		if (pix_count > 0 && pix_yes >= ((float)pix_yes + (float)pix_no)*PERCENT_FILLED)
+		if (pix_count > 0 && pix_yes >= (pix_yes + pix_no)*PERCENT_FILLED)
 		{
 			countFilledGood = countFilledGood+ 1;
 			if (selectedColorIndex == picItemColIndex)
