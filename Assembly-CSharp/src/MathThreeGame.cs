@@ -100,17 +100,17 @@ public class MathThreeGame : MonoBehaviour {
         labelThreeTitle1.Commit();
         
 
-        GameObject layerBackground2 = GameObject.Find("SpriteBackground");
-        tk2dSprite layerBackgroundSprite2 = layerBackground2.GetComponent<tk2dSprite>();
-        float ortSize2 = Camera.main.orthographicSize;
-        float wScreen2 = ortSize2 * Camera.main.aspect;
+        GameObject layerBackground = GameObject.Find("SpriteBackground");
+        tk2dSprite layerBackgroundSprite = layerBackground.GetComponent<tk2dSprite>();
+        float ortSize = Camera.main.orthographicSize;
+        float wScreen = ortSize * Camera.main.aspect;
         // Width is divided by 1.3 and height taken as is, so the sprite follows the camera's
         // visible area; with orthographic size 5 and aspect 1.6 the scale is (8 / 1.3, 5, 5).
-        layerBackgroundSprite2.scale = new Vector3(wScreen2 / 1.3f, ortSize2, Camera.main.orthographicSize);
+        layerBackgroundSprite.scale = new Vector3(wScreen / 1.3f, ortSize, Camera.main.orthographicSize);
 
         GameObject panelUp = GameObject.Find("PanelUp");
         tk2dSprite panelUp_sprite = panelUp.GetComponent<tk2dSprite>();
-        panelUp_sprite.scale = new Vector3(wScreen2 / 1.3f, ortSize2, Camera.main.orthographicSize);
+        panelUp_sprite.scale = new Vector3(wScreen / 1.3f, ortSize, Camera.main.orthographicSize);
 
         vector_save_btnNumber1 = btnNumber1.transform.position;
         vector_save_btnNumber2 = btnNumber2.transform.position;
@@ -286,19 +286,19 @@ public class MathThreeGame : MonoBehaviour {
 
         // Rejection sampling: an index is drawn again until an unused one comes up. Each index is
         // placed once, and the loop ends when all are placed.
-        int is_ctr = 0;
-        while (is_ctr < sExampleList.Length) {
-            int cr = Random.Range(0, sExampleList.Length);
+        int filled = 0;
+        while (filled < sExampleList.Length) {
+            int candidate = Random.Range(0, sExampleList.Length);
             bool isExist = false;
             for (int i = 0; i < sExampleList.Length; i++) {
-                if (randomList[i] == cr) {
+                if (randomList[i] == candidate) {
                     isExist = true;
                     break;
                 }
             }
             if (!isExist) {
-                randomList[is_ctr] = cr;
-                is_ctr++;
+                randomList[filled] = candidate;
+                filled++;
             }
         }
 
@@ -360,7 +360,7 @@ public class MathThreeGame : MonoBehaviour {
                 // null, so one release places the tile in at most one slot.
                 if (CheckDist(moveObject, objA) && checkVar(objA) == false) {
                     moveObject.transform.position = objA.transform.position;
-                    Animation anm = moveObject.GetComponent<UnityEngine.Animation>();
+                    Animation anm = moveObject.GetComponent<Animation>();
                     if (anm != null) {
                         anm.Play();
                     }
@@ -368,7 +368,7 @@ public class MathThreeGame : MonoBehaviour {
                 }
                 if (CheckDist(moveObject, objB) && checkVar(objB) == false) {
                     moveObject.transform.position = objB.transform.position;
-                    Animation anm = moveObject.GetComponent<UnityEngine.Animation>();
+                    Animation anm = moveObject.GetComponent<Animation>();
                     if (anm != null) {
                         anm.Play();
                     }
@@ -376,7 +376,7 @@ public class MathThreeGame : MonoBehaviour {
                 }
                 if (CheckDist(moveObject, objC) && checkVar(objC) == false) {
                     moveObject.transform.position = objC.transform.position;
-                    Animation anm = moveObject.GetComponent<UnityEngine.Animation>();
+                    Animation anm = moveObject.GetComponent<Animation>();
                     if (anm != null) {
                         anm.Play();
                     }
@@ -384,7 +384,7 @@ public class MathThreeGame : MonoBehaviour {
                 }
                 if (CheckDist(moveObject, objOperation) && checkVar(objOperation) == false) {
                     moveObject.transform.position = objOperation.transform.position;
-                    Animation anm = moveObject.GetComponent<UnityEngine.Animation>();
+                    Animation anm = moveObject.GetComponent<Animation>();
                     if (anm != null) {
                         anm.Play();
                     }
@@ -492,27 +492,27 @@ public class MathThreeGame : MonoBehaviour {
     /// </summary>
     void setVar(GameObject btn) {
         if (objOperation.transform.position == btn.transform.position) {
-            var var = btn.GetComponentInChildren<tk2dTextMesh>();
-            if (var) {
-                var_Operation = var.text;
+            tk2dTextMesh label = btn.GetComponentInChildren<tk2dTextMesh>();
+            if (label) {
+                var_Operation = label.text;
             }
         }
         if (objA.transform.position == btn.transform.position) {
-            var var = btn.GetComponentInChildren<tk2dTextMesh>();
-            if (var) {
-                var_A = var.text;
+            tk2dTextMesh label = btn.GetComponentInChildren<tk2dTextMesh>();
+            if (label) {
+                var_A = label.text;
             }
         }
         if (objB.transform.position == btn.transform.position) {
-            var var = btn.GetComponentInChildren<tk2dTextMesh>();
-            if (var) {
-                var_B = var.text;
+            tk2dTextMesh label = btn.GetComponentInChildren<tk2dTextMesh>();
+            if (label) {
+                var_B = label.text;
             }
         }
         if (objC.transform.position == btn.transform.position) {
-            var var = btn.GetComponentInChildren<tk2dTextMesh>();
-            if (var) {
-                var_C = var.text;
+            tk2dTextMesh label = btn.GetComponentInChildren<tk2dTextMesh>();
+            if (label) {
+                var_C = label.text;
             }
         }
     }
