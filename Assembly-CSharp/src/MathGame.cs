@@ -4996,24 +4996,24 @@ public class MathGame : MonoBehaviour {
     }
 
     /// <summary>
-    /// Returns a random permutation of 0..CountrndList-1 by rejection sampling. For a count of 3 it
+    /// Returns a random permutation of 0..count-1 by rejection sampling. For a count of 3 it
     /// might return {2,0,1}. A count of 0 returns null.
     /// </summary>
-    private int[] GenerateRandomList(int CountrndList) {
-        if (CountrndList == 0) {
+    private int[] GenerateRandomList(int count) {
+        if (count == 0) {
             return null;
         }
 
-        int[] list = new int[CountrndList];
-        for (int i = 0; i < CountrndList; i++) {
+        int[] list = new int[count];
+        for (int i = 0; i < count; i++) {
             list[i] = -1;
         }
 
         int filled = 0;
-        while (filled < CountrndList) {
-            int candidate = UnityEngine.Random.Range(0, CountrndList);
+        while (filled < count) {
+            int candidate = UnityEngine.Random.Range(0, count);
             bool exists = false;
-            for (int j = 0; j < CountrndList; j++) {
+            for (int j = 0; j < count; j++) {
                 if (list[j] == candidate) {
                     exists = true;
                     break;
@@ -5121,7 +5121,7 @@ public class MathGame : MonoBehaviour {
                 bool isHit = Physics.Raycast(ray, out hit, Mathf.Infinity, layerMask);
                 if (isHit) {
                     if ((hit.collider != null) && (hit.collider.tag == "ExampleButton")) {
-                        moveObject = hit.collider.gameObject.transform.gameObject;
+                        moveObject = hit.collider.gameObject;
                     }
                 }
             }
