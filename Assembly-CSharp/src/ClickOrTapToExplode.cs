@@ -1,6 +1,6 @@
 using UnityEngine;
 
-//8d: Add this component which allows you to spawn an explosion via tap
+//Add this component which allows you to spawn an explosion via tap
 //of an object
 [RequireComponent (typeof (Collider))]
 public class ClickOrTapToExplode : MonoBehaviour {

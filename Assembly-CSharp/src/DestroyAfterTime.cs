@@ -6,10 +6,10 @@ using UnityEngine;
  * Example script for destroying a GameObject after given time interval expires.
  */
 public class DestroyAfterTime : MonoBehaviour {
-	//8i: The amount of seconds that this GameObject will wait before destroying itself.
+	//The amount of seconds that this GameObject will wait before destroying itself.
 	public float waitTime;
 	
-	//8j: As soon as we enter the scene, this method (called a coroutine) will start. 
+	//As soon as we enter the scene, this method (called a coroutine) will start. 
 	//It will wait the specified amount of time and then destroy this GameObject.
 	IEnumerator Start() {
 		//we wait the specified amount of seconds.
