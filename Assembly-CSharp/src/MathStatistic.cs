@@ -248,22 +248,22 @@ public class MathStatistic : MonoBehaviour
 		for (int i = shift; i < CountShow + shift; i++) {
 			key = getKey (currentNumber, i);
 			if (PlayerPrefs.HasKey (key)) {
-				bool ifFloatErorr = false;
-				string resulString = PlayerPrefs.GetString (key);
-				string[] arr = resulString.Split (new char[] { '|' });
+				bool isParseError = false;
+				string resultString = PlayerPrefs.GetString (key);
+				string[] arr = resultString.Split (new char[] { '|' });
 
 				float tempTime;
 				// A record needs at least three '|' fields. Records that do not parse are skipped
 				// and do not take a bar slot.
 				if (!float.TryParse (arr [1], out tempTime)) {
-					ifFloatErorr = true;
+					isParseError = true;
 				}
 
 				int tempCountError;
 				if (!int.TryParse (arr [2], out tempCountError)) {
-					ifFloatErorr = true;
+					isParseError = true;
 				}
-				if (!ifFloatErorr) {
+				if (!isParseError) {
 					nError [j] = tempCountError;
 					time [j] = tempTime;
 					arrayDataTime [j] = arr [0];
