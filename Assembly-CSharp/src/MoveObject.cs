@@ -15,13 +15,13 @@ public class MoveObject : MonoBehaviour {
 	
 	void Start () 
 	{
-		GameObject gameDataMangeObject = GameObject.FindGameObjectWithTag("DataManager");
+		GameObject dataManagerObject = GameObject.FindGameObjectWithTag("DataManager");
 		
-		if (gameDataMangeObject == null) {
-			gameDataMangeObject = Instantiate(DataManagerPrefab) as GameObject;
+		if (dataManagerObject == null) {
+			dataManagerObject = Instantiate(DataManagerPrefab) as GameObject;
 		}
 		
-		dataManager = gameDataMangeObject.GetComponent<DataManager>();
+		dataManager = dataManagerObject.GetComponent<DataManager>();
 		
 		Application.targetFrameRate = 60;
 		
